@@ -36,6 +36,7 @@ public class GeneratePerachuteEnemies : MonoBehaviour {
 		}
 		if(selectedLevel==2)
 		{
+			InvokeRepeating("generatePerachuteEnemiees",0f,4f);
 		}
 		else if(selectedLevel==3)
 		{

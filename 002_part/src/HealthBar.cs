@@ -60,6 +60,14 @@ public class HealthBar : MonoBehaviour {
 		GUI.EndGroup();
 
 	}
+	//low energy sound, every second while under attack
+	void playEnergySound()
+	{
+		if (Global.isSucess||Global.isPause||Global.attack||Global.selectGuns||!Global.attackOnPlayer) {
+			return;	
+		}
+		EnergyLowsound.GetComponent<AudioSource>().Play();
+	}
 	//adjust bar size regarding current health value and maximum health value
 	public void AddjustCurrentHealth(int adj)
 	{
