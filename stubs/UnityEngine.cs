@@ -32,6 +32,11 @@ namespace UnityEngine
 			Engine.Wake(new[] { copy });
 			return part != null ? copy.components[source.components.IndexOf(part)] : copy;
 		}
+
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			return Engine.Active().Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+		}
 	}
 
 	public class Component : Object
@@ -60,6 +65,11 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.invokes.Any(i => i.target == this && i.method == methodName);
 		}
 	}
 
@@ -243,6 +253,11 @@ namespace UnityEngine
 		static System.Random random = new System.Random();
 
 		public static int Range(int min, int max) { return random.Next(min, max); }
+	}
+
+	public static class Mathf
+	{
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 	}
 
 	public class AnimationClip : Object { }

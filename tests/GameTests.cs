@@ -33,13 +33,21 @@ public class GameTests
 		return UntilAttack();
 	}
 
-	// Loads the level, lets the first enemy spawn, then takes it away.
+	static void TakeAllEnemies()
+	{
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("stag"))
+			enemy.SetActive(false);
+	}
+
+	// Loads the level and takes each enemy away as it comes, until the spawner has sent them all.
 	static void Clear(int level)
 	{
 		Load(1, level);
-		Engine.Frame();
-		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("stag"))
-			enemy.SetActive(false);
+		for (int n = 0; n < 6000 && !Global.isSucess; n++)
+		{
+			Engine.Frame();
+			TakeAllEnemies();
+		}
 		Engine.Frame();
 		Assert.True(Drawn("texture cleared window"));
 	}
@@ -175,8 +183,15 @@ public class GameTests
 		Assert.Equal(length - 0.2f, bar.healthBarLength, 2);
 		Engine.Run(3f);
 		Assert.Equal(3, energy.plays);
-		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("stag"))
-			enemy.SetActive(false);
+		// All enemies down between spawns: more are to come, so the level goes on.
+		TakeAllEnemies();
+		Engine.Frame();
+		Assert.False(Global.isSucess);
+		bar.healthBarLength = 1000f;
+		GeneratePoints spawner = GameObject.Find("Level").GetComponent<GeneratePoints>();
+		for (int n = 0; n < 6000 && spawner.IsInvoking("WalkOnAtATime"); n++)
+			Engine.Frame();
+		TakeAllEnemies();
 		bar.AddjustCurrentHealth(2);
 		Assert.True(Global.isSucess);
 	}
@@ -235,6 +250,11 @@ public class GameTests
 		Clear(1);
 		Press(KeyCode.A);
 		Assert.Equal(2, Engine.loaded);
+		// Replaying an earlier level keeps the levels already unlocked.
+		Clear(1);
+		Press(KeyCode.N);
+		Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel", 0));
+		Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel", 0));
 	}
 
 	[Fact]

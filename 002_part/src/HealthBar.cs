@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Draws the player's health bar and drains it each frame while enemies attack; ends the game when
-/// it empties or declares success when no "stag" objects remain.
+/// it empties or declares success when the spawner has stopped and no "stag" objects remain.
 /// </summary>
 public class HealthBar : MonoBehaviour {
 
@@ -20,9 +20,11 @@ public class HealthBar : MonoBehaviour {
 	public GameObject EnergyLowsound;   // instance of GameObject to play sound of health bar.
 
 	int selectedLevel;
+	GeneratePoints generate;
 	// Use this for initialization
 	void Start () 
 	{
+		generate=FindObjectOfType<GeneratePoints>();
 
 		// Bar length doubles as health: 220 units, drained per frame, below 0 means dead.
 		healthBarLength=220;	
@@ -105,7 +107,7 @@ public class HealthBar : MonoBehaviour {
 			Global.attack=true;
 			Global.ads=true;
 		}
-		else if(healthBarLength>0 && obj1.Length<=0)
+		else if(healthBarLength>0 && obj1.Length<=0 && !generate.IsInvoking("WalkOnAtATime"))
 		{
 			Global.isSucess=true;
 			print ("Sucess ");

@@ -71,6 +71,7 @@ public class MainGame : MonoBehaviour {
 		// Requires an object named "Player" with a GunHanddle in the scene; otherwise gunHanddler
 		// stays null.
 		gunHanddler=GameObject.Find("Player").GetComponent<GunHanddle>();
+		generate=FindObjectOfType<GeneratePoints>();
 		
 		selectedLevel=PlayerPrefs.GetInt ("selectedLevel", 1);
 		
@@ -181,8 +182,9 @@ public class MainGame : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width*0.12f,Screen.height*0.3f,100,20),string.Empty+((Global.deadCount)*10),skin.customStyles[12]);
 			if(GUI.Button(new Rect(Screen.width*0.23f,Screen.height*0.4f,Screen.width*0.19f,Screen.height*0.19f),string.Empty,skin.customStyles[5]))
 			{
-				// Clearing attack alone resumes play, but the drained health bar is not refilled.
+				// Clearing attack resumes play, but the drained health bar is not refilled.
 				Global.attack=false;
+				redar.enabled=true;
 				gunHanddler.showGuns();
 				
 			}
@@ -249,7 +251,7 @@ public class MainGame : MonoBehaviour {
 				// the advanced value.
 				PlayerPrefs.SetInt("selectedLevel",selectedLevel+1);
 				PlayerPrefs.Save();
-				PlayerPrefs.SetInt("unlockLevel",selectedLevel+1);
+				PlayerPrefs.SetInt("unlockLevel",Mathf.Max(PlayerPrefs.GetInt("unlockLevel",1),selectedLevel+1));
 				PlayerPrefs.Save();
 
 				Application.LoadLevel(3);
@@ -277,8 +279,8 @@ public class MainGame : MonoBehaviour {
 	{
 		GameObject[] obj1= GameObject.FindGameObjectsWithTag ("stag");
 		// isTrue is set by "next level", so the success flag is not raised again after leaving
-		// that window.
-		if (obj1.Length == 0) {
+		// that window. While the spawner still runs, more enemies are to come.
+		if (obj1.Length == 0 && !generate.IsInvoking("WalkOnAtATime")) {
 			if(!isTrue)
 				Global.isSucess = true;
 			else
