@@ -20,7 +20,7 @@ public class GeneratePoints : MonoBehaviour {
 	public AnimationClip[] runAnimationList;
 	public float walkSpeed = 1.0f;
 	public float runSpeed = 2.0f;
-	float deerGenerateTime = 7f;
+	float enemyGenerateTime = 7f;
 	int selectedLevel;
 	
 	public Material skb1;
@@ -39,56 +39,56 @@ public class GeneratePoints : MonoBehaviour {
 		Global.enemyCounter=0;
 		if(selectedLevel==1)
 		{
-			// First call runs at once (delay 0), then every deerGenerateTime seconds, e.g. 7 s
+			// First call runs at once (delay 0), then every enemyGenerateTime seconds, e.g. 7 s
 			// between spawns.
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 			RenderSettings.skybox=skb1;
 		}
 		else if(selectedLevel==2)
 		{
 			print("level2");
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 			RenderSettings.skybox=skb2;
 		}
 		else if(selectedLevel==3)
 		{
 			print("level3");
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 			RenderSettings.skybox=skb3;
 		}
 		else if(selectedLevel==4)
 		{
 			
 			print ("level4");
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 		else if(selectedLevel==5)
 		{
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 			RenderSettings.skybox=skb4;
 		}
 		else if(selectedLevel==6)
 		{
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 		else if(selectedLevel==7)
 		{
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 		else if(selectedLevel==8)
 		{
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 		else if(selectedLevel==9)
 		{
 			print("9");
 			// Level 9 enables the second generator object before spawning begins.
 			secondGenerateObject.SetActive(true);
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 		else if(selectedLevel==10)
 		{
-			InvokeRepeating("WalkOnAtATime",0f,deerGenerateTime);
+			InvokeRepeating("WalkOnAtATime",0f,enemyGenerateTime);
 		}
 	}
 	void Start()
@@ -133,14 +133,14 @@ public class GeneratePoints : MonoBehaviour {
 		Global.enemyCounter++;
 		// Random.Range with int bounds excludes the upper bound, so index totalGenPoints itself is
 		// never picked.
-		GameObject spawnDeer = Instantiate(generateObject,generatingPoints[UnityEngine.Random.Range(0,totalGenPoints)].transform.position,Quaternion.identity) as GameObject;
+		GameObject spawnEnemy = Instantiate(generateObject,generatingPoints[UnityEngine.Random.Range(0,totalGenPoints)].transform.position,Quaternion.identity) as GameObject;
 		
-		PatrolBehavior patrol = spawnDeer.GetComponent<PatrolBehavior>();
+		PatrolBehavior patrol = spawnEnemy.GetComponent<PatrolBehavior>();
 		patrol.patrolPoints = patrolPoints[UnityEngine.Random.Range(0,patrolPoints.Length)].points;
 		patrol.patrolWalkAnimationList = walkAnimationList;
 		patrol.patrolWalkSpeed = walkSpeed;
 		// Collected after the spawn, so the new enemy counts if it carries the "stag" tag.
-		GameObject[] obj1 = GameObject.FindGameObjectsWithTag("stag");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("stag");
 		if(selectedLevel==1)
 		{
 			// Quota per level: 6, 8, 10, 12, 12, 12, 14, 16, 18, 20 for levels 1 to 10. Spawning
@@ -149,7 +149,7 @@ public class GeneratePoints : MonoBehaviour {
 			{
 				CancelInvoke("WalkOnAtATime");
 				print("cleared level");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -161,7 +161,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=8)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -173,7 +173,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=10)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -185,7 +185,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=12)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -197,7 +197,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=12)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -209,7 +209,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=12)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -221,7 +221,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=14)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -233,7 +233,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=16)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -245,7 +245,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=18)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -257,7 +257,7 @@ public class GeneratePoints : MonoBehaviour {
 			if(Global.enemyCounter>=20)
 			{
 				CancelInvoke("WalkOnAtATime");
-				if(obj1.Length==0)
+				if(enemies.Length==0)
 				{
 					Global.isSucess=true;
 					print ("won");
@@ -273,11 +273,11 @@ public class GeneratePoints : MonoBehaviour {
 	void WalkAndRun ()
 	{
 		//spawn point
-		GameObject spawnDeer = Instantiate(generateObject,generatingPoints[UnityEngine.Random.Range(0,generatingPoints.Length)].transform.position,Quaternion.identity) as GameObject;
+		GameObject spawnEnemy = Instantiate(generateObject,generatingPoints[UnityEngine.Random.Range(0,generatingPoints.Length)].transform.position,Quaternion.identity) as GameObject;
 		
 		//patrol points
 		
-		PatrolBehavior patrol = spawnDeer.GetComponent<PatrolBehavior>();
+		PatrolBehavior patrol = spawnEnemy.GetComponent<PatrolBehavior>();
 		patrol.patrolPoints = patrolPoints[UnityEngine.Random.Range(0,patrolPoints.Length)].points;
 		//choosing walk or run animations
 		if(UnityEngine.Random.Range(0,2) == 1 )
@@ -293,10 +293,10 @@ public class GeneratePoints : MonoBehaviour {
 		
 		//changing time of generation
 		
-		GameObject[] obj1= GameObject.FindGameObjectsWithTag ("stag");
+		GameObject[] enemies= GameObject.FindGameObjectsWithTag ("stag");
 		// With 9 or more "stag" objects, the schedule restarts with a 13 s delay and 15 s
 		// interval.
-		if (obj1.Length>=9) {
+		if (enemies.Length>=9) {
 			CancelInvoke("WalkAndRun");
 			InvokeRepeating("WalkAndRun",13f,15f);
 		}

@@ -14,7 +14,7 @@ public class HealthBar : MonoBehaviour {
 	public static int maxHealth = 100;  // user maximum health
 	public static float curHealth = 100;   //user current health
 
-	bool isTrue;
+	bool isDead;
 	public Texture gameOver;          // gameOver window
 
 	public GameObject EnergyLowsound;   // instance of GameObject to play sound of health bar.
@@ -73,7 +73,7 @@ public class HealthBar : MonoBehaviour {
 	//adjust bar size regarding current health value and maximum health value
 	public void AddjustCurrentHealth(int adj)
 	{
-		GameObject[] obj1= GameObject.FindGameObjectsWithTag ("stag");
+		GameObject[] enemies= GameObject.FindGameObjectsWithTag ("stag");
 		if (Global.attackOnPlayer) {
 			// Read each call so the drain rate follows the current saved level: 0.1 for levels 1
 			// and 2, 0.2 for level 3, 0.3 otherwise.
@@ -96,18 +96,18 @@ public class HealthBar : MonoBehaviour {
 			}				
 		}
 		// Death needs at least one "stag" alive; with none left the player cannot lose.
-		if(healthBarLength<0 && obj1.Length>0)
+		if(healthBarLength<0 && enemies.Length>0)
 		{
 			curHealth=0;
 			print ("health bar Zero ");
 			
-			isTrue=true;
+			isDead=true;
 			// Global.attack is the game-over flag read by the other scripts to stop spawning and
 			// show the game-over window.
 			Global.attack=true;
 			Global.ads=true;
 		}
-		else if(healthBarLength>0 && obj1.Length<=0 && !generate.IsInvoking("WalkOnAtATime"))
+		else if(healthBarLength>0 && enemies.Length<=0 && !generate.IsInvoking("WalkOnAtATime"))
 		{
 			Global.isSucess=true;
 			print ("Sucess ");

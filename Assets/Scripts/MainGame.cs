@@ -18,7 +18,7 @@ public class MainGame : MonoBehaviour {
 	public GunHanddle gunHanddle;
 	
 	public FPSInputController inputControler;
-	bool isTrue;
+	bool isNextLevel;
 	public Texture gameOverBg;
 	public Texture MainBg;
 	public static bool  checkLevel=false;
@@ -244,7 +244,7 @@ public class MainGame : MonoBehaviour {
 			}
 			if(GUI.Button(new Rect(Screen.width*0.23f,Screen.height*0.4f,Screen.width*0.2f,Screen.height*0.2f),string.Empty,skin.customStyles[0])||Input.GetKeyDown(KeyCode.N))
 			{
-				isTrue=true;
+				isNextLevel=true;
 				Global.isSucess=false;
 				
 				// Next level and unlock are both saved before scene 3 loads so the new scene reads
@@ -277,11 +277,11 @@ public class MainGame : MonoBehaviour {
 	//check enemies infomation regarding if all enemies died or not
 	void checkDeath()
 	{
-		GameObject[] obj1= GameObject.FindGameObjectsWithTag ("stag");
-		// isTrue is set by "next level", so the success flag is not raised again after leaving
+		GameObject[] enemies= GameObject.FindGameObjectsWithTag ("stag");
+		// isNextLevel is set by "next level", so the success flag is not raised again after leaving
 		// that window. While the spawner still runs, more enemies are to come.
-		if (obj1.Length == 0 && !generate.IsInvoking("WalkOnAtATime")) {
-			if(!isTrue)
+		if (enemies.Length == 0 && !generate.IsInvoking("WalkOnAtATime")) {
+			if(!isNextLevel)
 				Global.isSucess = true;
 			else
 				return;
