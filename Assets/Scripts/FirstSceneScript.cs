@@ -57,7 +57,7 @@ public class FirstSceneScript : MonoBehaviour {
 	}
 	if (isExit) {
 		
-		GUI.DrawTexture (new Rect (new Rect (Screen.width * 0.31f, Screen.height * 0.2f, Screen.width * 0.4f, Screen.height * 0.6f)), btnExit);
+		GUI.DrawTexture (new Rect (Screen.width * 0.31f, Screen.height * 0.2f, Screen.width * 0.4f, Screen.height * 0.6f), btnExit);
 		if (GUI.Button (new Rect (Screen.width * 0.32f, Screen.height * 0.4f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles [3])) {
 			
 			Application.Quit();

@@ -124,8 +124,8 @@ public class MainGame : MonoBehaviour {
 		if(Global.isPause)
 		{
 			//Pause Window
-			GUI.DrawTexture(new Rect(new Rect(0,0,Screen.width,Screen.height)),MainBg);
-			GUI.DrawTexture(new Rect(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f)),buttonPause);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),MainBg);
+			GUI.DrawTexture(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f),buttonPause);
 
 			// Runs on every OnGUI pass while paused, keeping guns hidden behind the window.
 			gunHanddler.HideAllGuns();
@@ -171,8 +171,8 @@ public class MainGame : MonoBehaviour {
 			
 			print("game over !!!!!!");
 			redar.enabled=false;
-			GUI.DrawTexture(new Rect(new Rect(0,0,Screen.width,Screen.height)),MainBg);
-			GUI.DrawTexture(new Rect(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f)),gameOverBg);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),MainBg);
+			GUI.DrawTexture(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f),gameOverBg);
 			//killed
 			GUI.Button(new Rect(Screen.width*0.02f,Screen.height*0.2f,Screen.width*0.15f,Screen.height*0.08f),string.Empty,skin.customStyles[13]);
 			GUI.Button(new Rect(Screen.width*0.02f,Screen.height*0.3f,Screen.width*0.15f,Screen.height*0.08f),string.Empty,skin.customStyles[14]);
@@ -221,8 +221,8 @@ public class MainGame : MonoBehaviour {
 		}
 		else if(Global.isSucess)
 		{
-			GUI.DrawTexture(new Rect(new Rect(0,0,Screen.width,Screen.height)),MainBg);
-			GUI.DrawTexture(new Rect(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f)),buttonCleared);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),MainBg);
+			GUI.DrawTexture(new Rect(Screen.width*0.25f,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.7f),buttonCleared);
 
 			
 			//killed
