@@ -12,7 +12,7 @@ public class HealthBar : MonoBehaviour {
 	public float healthBarLength;    //health bar length regarding users total health
 
 	public static int maxHealth = 100;  // user maximum health
-	public static float curHealth = 100;   //user current health
+	public static float curHealth = maxHealth;   //user current health
 
 	bool isDead;
 	public Texture gameOver;          // gameOver window

@@ -60,7 +60,7 @@ public class MainGame : MonoBehaviour {
 		// cleared before other scripts read them.
 		Global.isSucess=false;
 		Global.attack=false;
-		HealthBar.curHealth=100;
+		HealthBar.curHealth=HealthBar.maxHealth;
 		Global.selectGuns=false;
 		Global.attackOnPlayer=false;
 		Global.deadCount=0;
